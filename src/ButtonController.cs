@@ -30,6 +30,10 @@ public class ButtonController : Singleton<ButtonController> {
     }
 
     private void AddTrigger() {
+        bgOnClickLeft.triggers.Add(AddEventTriggerPointer(EventTriggerType.PointerDown, BGOnClickLeftDownCallBack));
+        bgOnClickLeft.triggers.Add(AddEventTriggerPointer(EventTriggerType.PointerUp, BGOnClickLeftUpCallBack));
+        bgOnClickRight.triggers.Add(AddEventTriggerPointer(EventTriggerType.PointerDown, BGOnClickRightDownCallBack));
+        bgOnClickRight.triggers.Add(AddEventTriggerPointer(EventTriggerType.PointerUp, BGOnClickRightUpCallBack));
     }
 
     /// <summary>
@@ -165,8 +169,8 @@ public class ButtonController : Singleton<ButtonController> {
     /// <param name="isRight">cick on right touch</param>
     public void OnUpClick(bool isRight) {
 
-        // With b2 = 1 the limit here is 8, so releases count as right up to index 7.
-        if (GameManager.numLevelNow < (int)ClassifyBackground.b2 + 7) {
+        // The same limit as OnClick: releases count as right below index 7.
+        if (GameManager.numLevelNow < (int)ClassifyBackground.b2 + 6) {
             SwingController.main.OnMouseUpClick(true);
         }
         else if (isRight) {

@@ -59,14 +59,14 @@ public class QSoundManager : MonoBehaviour {
         // Settings are re-read from prefs on every call, so a toggle takes effect at the next
         // play.
         instance.getSoundStatus();
-        if (!bgm && _bmgAudioSource.isPlaying) {
+        if (!bgm) {
             return;
         }
 
         AudioClip clip = getSoundEffect(path);
-        // Asking again for the track already assigned returns early, so the current track is not
+        // Asking again for the track that is playing returns early, so the current track is not
         // restarted.
-        if (_bmgAudioSource.clip == clip) {
+        if (_bmgAudioSource.clip == clip && _bmgAudioSource.isPlaying) {
             return;
         }
 

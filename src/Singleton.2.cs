@@ -1,12 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Nothing here assigns mInstance, so Instance stays null until a subclass sets it.
+/// Instance is the one object that mInstance (Singleton.cs) finds in the scene.
 /// </summary>
-public class Singleton<T> : MonoBehaviour where T : Singleton<T> {
+public partial class Singleton<T> : MonoBehaviour where T : Singleton<T> {
     protected Singleton() { }
 
-    public static T Instance { get { return mInstance; } }
-
-    protected static T mInstance;
+    public static T Instance { get { return mInstance as T; } }
 }

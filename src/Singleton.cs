@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Singleton<T> : MonoBehaviour where T : Singleton<T> {
+public partial class Singleton<T> : MonoBehaviour where T : Singleton<T> {
 	
 	private static T _mInstance=null;
 	
