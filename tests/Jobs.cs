@@ -194,12 +194,13 @@ public class Jobs
 		AudioSource bgm = Play.Find("BGM").GetComponent<AudioSource>();
 		Assert.False(BoolPrefs.GetBool("BGM") || bgm.isPlaying);
 		Assert.Equal("music-off", Play.Find("btnMusic").GetComponent<Image>().sprite.name);
+		Play.Run("click btnMusic");
+		Assert.True(bgm.isPlaying);
+		Assert.Equal("music-on", Play.Find("btnMusic").GetComponent<Image>().sprite.name);
+		Play.Run("click btnMusic", "click btnBack");
+		Assert.Contains("btnPlay", Play.Screen);
 		Assert.DoesNotContain("BGM plays", Play.Heard(Play.Restart));
 		Assert.Equal("music-off", Play.Find("btnMusic").GetComponent<Image>().sprite.name);
-		Play.Run("click btnSetting", "click btnMusic");
-		Assert.True(Play.Find("BGM").GetComponent<AudioSource>().isPlaying);
-		Play.Run("click btnBack");
-		Assert.Contains("btnPlay", Play.Screen);
 	}
 
 	[Fact]

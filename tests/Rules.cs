@@ -50,7 +50,7 @@ public class Rules
 		Play.Fresh();
 		Play.StartLevel(0);
 		Play.Run("mouse 1 down");
-		Assert.False(Play.Rope);
+		Assert.Equal(Vector2.zero, Scene.Pig.GetComponent<Rigidbody2D>().velocity);
 		Play.Run("mouse 1 up", "move 2 -6", "touch right down", "wait 2");
 		Assert.Equal(new Vector2(3, -8), Play.Pig);
 		Play.Run("touch right up", "move -2 -11", "wait 0.1", "move -2 -12", "touch right down", "touch right up");
