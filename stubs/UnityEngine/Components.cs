@@ -133,8 +133,6 @@ namespace UnityEngine
 
 	public enum TextAnchor
 	{
-		UpperCenter,
-		MiddleCenter,
 		LowerCenter
 	}
 

@@ -69,11 +69,6 @@ namespace UnityEngine
 		{
 			return (float)Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z));
 		}
-
-		public override string ToString()
-		{
-			return FormattableString.Invariant($"({x:0.##}, {y:0.##}, {z:0.##})");
-		}
 	}
 
 	// Keeps the Euler angles it was made from; no rotation is composed.

@@ -47,11 +47,6 @@ namespace UnityEngine
 			return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 		}
 
-		public override string ToString()
-		{
-			return name;
-		}
-
 		// Copies the whole object with its children and components; references inside the
 		// original point at the copy's counterparts, and no event is shared.
 		public static T Instantiate<T>(T original) where T : Object
