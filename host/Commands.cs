@@ -71,8 +71,6 @@ public static class Commands
 				}
 				Engine.Frames(x);
 				return "";
-			case "show":
-				return Show();
 		}
 		if (command == "move" && words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
 		{
