@@ -71,6 +71,7 @@ public class QSoundManager : MonoBehaviour {
         }
 
         _bmgAudioSource.clip = clip;
+        _bmgAudioSource.loop = true;
         _bmgAudioSource.Play();
     }
 
@@ -136,7 +137,8 @@ public class QSoundManager : MonoBehaviour {
         if (!_seAudioSource.isPlaying)
         {
             _seAudioSource.loop = true;
-            _seAudioSource.PlayOneShot(clip);
+            _seAudioSource.clip = clip;
+            _seAudioSource.Play();
         }
     }
 

@@ -25,7 +25,7 @@ public partial class Singleton<T> : MonoBehaviour where T : Singleton<T> {
 					}
 				}
 				//kiem tra xem loi
-				if(objs.Length <= 0) {
+				if(!_mInstance) {
 					//Khoi tao 1 game object moi
 					GameObject ob = new GameObject(typeof(T).Name, typeof(T));
 					//bind object voi component

@@ -131,12 +131,16 @@ public class SwingController : MonoBehaviour
 	/// </summary>
 	public void GetAnchor(int idlevel)
 	{
-		// Anchor objects are taken from the level that is loaded; a level with no anchors leaves
-		// existAnchor unchanged.
+		// Anchor objects are taken from the level that is loaded; a level with no anchors turns
+		// existAnchor off.
 		anchors = GameManager.levelList[idlevel].GetComponent<LevelController>().Anchor;
 		if (anchors.Length > 0)
 		{
 			existAnchor = true;
+		}
+		else
+		{
+			existAnchor = false;
 		}
 	}
 	/// <summary>

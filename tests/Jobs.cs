@@ -96,6 +96,10 @@ public class Jobs
 		Assert.True(Play.Level.transform.FindChild("Anchor1").GetChild(0).gameObject.activeSelf);
 		Play.Run("touch right up");
 		Assert.False(Play.Rope);
+		SaveScoreController.Instance.SetLevelMax(1);
+		GameManager.Instance.levelPrf[1].GetComponent<LevelController>().Anchor = new GameObject[0];
+		Play.Run("click btnPause", "click btnMainMenu", "wait 1");
+		Assert.DoesNotContain("Error", Play.Heard(() => Play.StartLevel(1)));
 	}
 
 	[Fact]
@@ -259,7 +263,8 @@ public class Jobs
 		Assert.False(bgm.isPlaying);
 		sound.unpauseBMG();
 		Assert.True(bgm.isPlaying);
-		Assert.Contains("SE plays once Collider", Play.Heard(() => sound.playLoopSE(QSoundManager.DROP_FAIL)));
+		Assert.Contains("BGM plays in a loop 1-mighty-forest", Play.Heard(() => sound.playBMG(QSoundManager.MAIN1_BGM_PATH)));
+		Assert.Contains("SE plays in a loop Collider", Play.Heard(() => sound.playLoopSE(QSoundManager.DROP_FAIL)));
 		Assert.True(se.loop);
 		sound.stopSE();
 		Assert.False(se.loop);

@@ -78,6 +78,16 @@ public class Rules
 	}
 
 	[Fact]
+	public void SingletonWithCopiesMakesAFreshOne()
+	{
+		Play.Fresh();
+		Object.Destroy(TweenController.Instance.gameObject);
+		new GameObject("A", typeof(TweenController));
+		new GameObject("B", typeof(TweenController));
+		Assert.Equal("TweenController", TweenController.Instance.name);
+	}
+
+	[Fact]
 	public void BoolPrefsDefaultOnlyWhenTheKeyIsMissing()
 	{
 		PlayerPrefs.DeleteAll();
