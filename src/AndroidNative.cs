@@ -14,7 +14,7 @@ public enum AndroidDialogResult
 
 
 
-public enum AdroidActivityResultCodes {
+public enum AndroidActivityResultCodes {
 	
 	/// <summary>
 	/// OK is -1 and cancel is 0, so a zero result means cancelled.
