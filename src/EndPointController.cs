@@ -19,10 +19,10 @@ public class EndPointController : Singleton<EndPointController>
 	private float countTime;
 	private bool countTimeState;
 
-	private Rigidbody2D rigid_2;
+	private Rigidbody2D rigid;
 	void Start()
 	{
-		rigid_2 = GetComponent<Rigidbody2D>();
+		rigid = GetComponent<Rigidbody2D>();
 	}
 	public void OnEnable()
 	{
@@ -84,8 +84,8 @@ public class EndPointController : Singleton<EndPointController>
 			// Index 1 is the first child transform, because index 0 is the anchor itself; its
 			// local position is used as the launch direction.
 			Vector3 vt = collision.gameObject.GetComponentsInChildren<Transform>()[1].localPosition - Vector3.zero;
-			rigid_2.velocity = vt * speed;
-			rigid_2.AddForce(vt * Time.deltaTime * speed);
+			rigid.velocity = vt * speed;
+			rigid.AddForce(vt * Time.deltaTime * speed);
 		}
 
 	}
@@ -103,7 +103,7 @@ public class EndPointController : Singleton<EndPointController>
 		if (col.tag.Equals("NextLevel"))
 		{
 			QSoundManager.instance.playSE("Sounds/GameOver");
-			rigid_2.isKinematic = true;
+			rigid.isKinematic = true;
 			// The stars awarded are capped at 3: with 4 hits left the player gets 3 stars, with 2
 			// left the player gets 2.
 			GameManager.Instance.EndGame(countCollision < 3 ? countCollision : 3 );
@@ -140,9 +140,9 @@ public class EndPointController : Singleton<EndPointController>
 
 	public void AddForceAffterPause(Vector3 dir)
 	{
-		rigid_2.velocity = dir;
-		rigid_2.AddForce(dir);
-		rigid_2.AddForce(Vector3.zero);
+		rigid.velocity = dir;
+		rigid.AddForce(dir);
+		rigid.AddForce(Vector3.zero);
 	}
 
 	public void SetAffterDie()
