@@ -18,7 +18,7 @@ public class CreateLevel : Singleton<CreateLevel> {
             // The name holds the zero-based index that ButtonLoadLevel reads back; the label shows
             // that index plus one.
             lv.name = i + "";
-            lv.GetComponentInChildren<Text>().text = (string)((i + 1) + "");
+            lv.GetComponentInChildren<Text>().text = (i + 1) + "";
             ListLevel[i] = lv;
         }
     }

@@ -101,7 +101,7 @@ public class GameManager : Singleton<GameManager>
 		}
 		else
 		{
-			levelList[idLevel] = (GameObject)Instantiate(levelPrf[idLevel]);
+			levelList[idLevel] = Instantiate(levelPrf[idLevel]);
 			cam.GetComponent<CameraController>().enabled = true;
 		}
 		// The background controller reads the length of whichever level is now active; this has to

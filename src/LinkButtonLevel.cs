@@ -62,7 +62,7 @@ public class LinkButtonLevel : MonoBehaviour {
     private void RePositionLevel(GameObject g) {
         g.transform.localPosition = StartPosLevel;
         // The int overload excludes the upper bound, so x runs from -90 to 89.
-        float x = (float)Random.Range(-90, 90);
+        float x = Random.Range(-90, 90);
         float y = StartPosLevel.y - DistanceY;
         StartPosLevel = new Vector3(x, y, 0);
     }

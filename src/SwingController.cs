@@ -239,8 +239,7 @@ public class SwingController : MonoBehaviour
 			}
 			else
 			{
-				Vector2 a = SymmetryDir(transform.position, currentAnchor);
-				transform.position = a;
+				transform.position = SymmetryDir(transform.position, currentAnchor);
 			}
 		}
 	}
