@@ -61,7 +61,7 @@ public class EndPointController : Singleton<EndPointController>
 			if (isCollision)
 			{
 				isCollision = false;
-				QSoundManager.instance.playSE("Sounds/Collider");
+				QSoundManager.instance.playSE(QSoundManager.DROP_FAIL);
 				SwingController.main.SetJoint(false);
 				countTimeState = true;
 				countCollision--;//giam mang
@@ -102,7 +102,7 @@ public class EndPointController : Singleton<EndPointController>
 	{
 		if (col.tag.Equals("NextLevel"))
 		{
-			QSoundManager.instance.playSE("Sounds/GameOver");
+			QSoundManager.instance.playSE(QSoundManager.GAMEOVER_SE_PATH);
 			rigid.isKinematic = true;
 			// The stars awarded are capped at 3: with 4 hits left the player gets 3 stars, with 2
 			// left the player gets 2.

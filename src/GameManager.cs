@@ -142,7 +142,7 @@ public class GameManager : Singleton<GameManager>
 			disableGameObject(BG2);
 			disableGameObject(BG3);
 			disableGameObject(BG4);
-			QSoundManager.instance.playBMG("Sounds/1-mighty-forest");
+			QSoundManager.instance.playBMG(QSoundManager.MAIN1_BGM_PATH);
 		}
 		else if (idLevel <= 10)
 		{
@@ -150,7 +150,7 @@ public class GameManager : Singleton<GameManager>
 			disableGameObject(BG1);
 			disableGameObject(BG3);
 			disableGameObject(BG4);
-			QSoundManager.instance.playBMG("Sounds/2-river");
+			QSoundManager.instance.playBMG(QSoundManager.MAIN2_BGM_PATH);
 		}
 		else if (idLevel <= 15)
 		{
@@ -158,7 +158,7 @@ public class GameManager : Singleton<GameManager>
 			disableGameObject(BG1);
 			disableGameObject(BG2);
 			disableGameObject(BG4);
-			QSoundManager.instance.playBMG("Sounds/3-castle");
+			QSoundManager.instance.playBMG(QSoundManager.MAIN3_BGM_PATH);
 		}
 		else
 		{
@@ -166,7 +166,7 @@ public class GameManager : Singleton<GameManager>
 			disableGameObject(BG1);
 			disableGameObject(BG2);
 			disableGameObject(BG3);
-			QSoundManager.instance.playBMG("Sounds/4-ruin");
+			QSoundManager.instance.playBMG(QSoundManager.MAIN4_BGM_PATH);
 		}
 		// The level is swapped only after the shadow has faded to full opacity, so the rebuild
 		// happens out of sight.
@@ -498,7 +498,7 @@ public class GameManager : Singleton<GameManager>
 			// The new flag is saved before the sound manager reads the status, so the manager sees
 			// the updated value.
 			QSoundManager.instance.getSoundStatus();
-			QSoundManager.instance.playBMG("Sounds/1-mighty-forest");
+			QSoundManager.instance.playBMG(QSoundManager.MAIN1_BGM_PATH);
 		}
 		else
 		{
